@@ -50,6 +50,8 @@ public class GameManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         scorecounter = 0;
+        Constants.isgameover = false;
+        Constants.Isgamepaused = false;
         timeperlevel = new int[] { 60, 50, 60, 60, 80, 160, 180, 200, 220, 240 };
         enemiesperlevel = new int[] { 4, 3, 4, 4, 4 };
 
@@ -146,7 +148,7 @@ public class GameManager : MonoBehaviour {
      
         game_over_dialog.transform.GetChild(1).GetChild(0).gameObject.SetActive(false);
         game_over_dialog.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (PlayerPrefs.GetInt("Seconds") / 60).ToString() + ": " + (PlayerPrefs.GetInt("Seconds") % 60).ToString() + " Sec";
-        game_over_dialog.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = PlayerPrefs.GetInt("Total_kills").ToString();
+        game_over_dialog.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = Constants.totalenemieskilled.ToString();
     }
 
     public void Resume_buttonclick()
