@@ -27,7 +27,6 @@ namespace UnityEngine
             copy.SetActive(original.activeSelf);
             copy.transform.SetParent(parent);
             copy.transform.position = original.transform.position;
-            copy.transform.rotation = original.transform.rotation;
             foreach (Component component in original.components.Skip(1))
             {
                 Component clone = (Component)component.MemberwiseClone();
@@ -113,7 +112,6 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation;
         public Transform parent { get; private set; }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent)
