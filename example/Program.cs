@@ -46,7 +46,7 @@ public static class Program
                 }
                 break;
             case "click":
-                Button pressed = Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>())
+                Button pressed = Engine.Active().Select(g => g.GetComponent<Button>())
                     .FirstOrDefault(b => b != null && b.name == argument);
                 if (pressed == null)
                 {

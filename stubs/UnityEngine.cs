@@ -271,7 +271,7 @@ namespace UnityEngine
         internal static List<(float time, MonoBehaviour target, string method)> invokes = new List<(float, MonoBehaviour, string)>();
         internal static List<IEnumerator> routines = new List<IEnumerator>();
 
-        internal static IEnumerable<GameObject> Active() => Objects.Where(g => g.activeInHierarchy);
+        public static IEnumerable<GameObject> Active() => Objects.Where(g => g.activeInHierarchy);
 
         public static void Frame()
         {
