@@ -86,7 +86,7 @@ public class MainMenuScene : MonoBehaviour {
     public void Button_Rateus()
     {
         GetComponent<AudioSource>().PlayOneShot(click);
-        Application.OpenURL("com.example.army.sniper.assault.war");
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.army.sniper.assault.war");
     }
     void SetRefrences()
     {

@@ -74,7 +74,7 @@ public class GameTests
         Load(0);
         string opened = Run("click MoreApps", "click RateUs");
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example+Studio\n", opened);
-        Assert.Contains("OpenURL com.example.army.sniper.assault.war\n", opened);
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.army.sniper.assault.war\n", opened);
     }
 
     [Fact]
