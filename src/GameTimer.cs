@@ -9,12 +9,12 @@ public class GameTimer : MonoBehaviour
     float start_time;
     float pause_time = 0;
     float pause_offset = 0;
-    bool paused_time = false;
+    bool timer_paused = false;
     public float current_time = 0;
 
-    bool start_timer = false;
+    bool timer_started = false;
     GameObject timer_text;
-    int temp;
+    int remaining_time;
     // Use this for initialization
     void Start()
     {
@@ -25,8 +25,8 @@ public class GameTimer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        timer_text.GetComponent<Text>().text = ((temp / 60).ToString() + ": " + (temp % 60).ToString());
-        temp = GameManager.timeperlevel[Application.loadedLevel - 3] - (int)current_time;
+        timer_text.GetComponent<Text>().text = ((remaining_time / 60).ToString() + ": " + (remaining_time % 60).ToString());
+        remaining_time = GameManager.timeperlevel[Application.loadedLevel - 3] - (int)current_time;
         PlayerPrefs.SetInt("Seconds", (int)current_time);
 
         if (TimerCompleted() && !Constants.isgameover && !Constants.Isgamepaused)
@@ -42,24 +42,24 @@ public class GameTimer : MonoBehaviour
 
     public void Start_timer()
     {
-        start_timer = true;
+        timer_started = true;
         offset_time = start_time + Time.timeSinceLevelLoad;
     }
     public void Pause_time()
     {
-        paused_time = true;
+        timer_paused = true;
         pause_offset = Time.timeSinceLevelLoad;
     }
     public void Resume_time()
     {
-        paused_time = false;
+        timer_paused = false;
         pause_time += Time.timeSinceLevelLoad - pause_offset;
 
     }
 
     public bool TimerCompleted()
     {
-        if (!paused_time && start_timer)
+        if (!timer_paused && timer_started)
         {
             if (offset_time > Time.timeSinceLevelLoad - pause_time)
             {
