@@ -128,9 +128,9 @@ public class GameManager : MonoBehaviour {
         if (Constants.isgameover)
         {
             pointcounter.text = Constants.gunpoints.ToString();
-            if (battlesource.GetComponent<AudioSource>().isPlaying)
+            if (battlesource.isPlaying)
             {
-                battlesource.GetComponent<AudioSource>().Stop(); ;
+                battlesource.Stop();
             }
             if(!showad)
             {
