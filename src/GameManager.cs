@@ -201,12 +201,12 @@ public class GameManager : MonoBehaviour {
             AdmobAd.Instance().ShowBannerAd();
         }
     }
-    private GameTimer Createtimer(int t)
+    private GameTimer Createtimer(int duration)
     {
         GameObject g = new GameObject("Game Time");
-        GameTimer temp = g.AddComponent<GameTimer>();
-        temp.InitTimer(t);
-        return temp;
+        GameTimer timer = g.AddComponent<GameTimer>();
+        timer.InitTimer(duration);
+        return timer;
     }
 
 
