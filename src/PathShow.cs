@@ -10,9 +10,7 @@ public class PathShow : MonoBehaviour
     {
         Nodes = transform.GetComponentsInChildren<Transform>();
 
-        GameObject parent = this.gameObject;
-
-        Transform[] node = Array.FindAll<Transform>(Nodes, child => {if (child.name != parent.name) {return true;} return false;});
+        Transform[] node = Array.FindAll(Nodes, child => child.name != name);
 
         Gizmos.color = Color.red;
 
